@@ -1,0 +1,18 @@
+using System.Windows;
+using System.Windows.Controls;
+using OpenSunTracker.RestClient;
+using OpenSunTracker.RestClient.Extensions;
+
+namespace OSTWin
+{
+    public partial class ucStateLog : UserControl
+    {
+        /// <summary>
+        /// Only loads the XAML; nothing in this class fills lstLog.
+        /// </summary>
+        public ucStateLog()
+        {
+            InitializeComponent();
+        }
+    }
+}
