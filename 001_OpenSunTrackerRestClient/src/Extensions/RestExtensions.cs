@@ -127,7 +127,7 @@ namespace OpenSunTracker.RestClient.Extensions
         }
 
         /// <summary>
-        /// Puts a body on a GET, which some servers or proxies may ignore or refuse.
+        /// Sends obj as the body of a POST, since the runtime sends no body on a GET.
         /// </summary>
         public static WebResponse ExecuteReadRequest<T>(
             string uri,
@@ -135,7 +135,7 @@ namespace OpenSunTracker.RestClient.Extensions
             )
         {
             var req = WebRequest.Create(uri);
-            req.Method = "GET";
+            req.Method = "POST";
             req.ContentType = "text/xml";
             obj.WriteContent2Request(req);
             return req.GetResponse();
