@@ -129,6 +129,8 @@ namespace OSTWin {
         private void UpdateConfiguration()
         {
             Client.UpdateConfiguration();
+            // Title binds AppTitle once; read it again so that the controller's name shows.
+            GetBindingExpression(TitleProperty).UpdateTarget();
         }
 
         private void UpdateLogs()

@@ -8,7 +8,7 @@ namespace OSTWin
     public partial class ucLog : UserControl
     {
         /// <summary>
-        /// Only loads the XAML; nothing in this class fills lstRssLog.
+        /// Only loads the XAML; lstRssLog binds the client's Logs there.
         /// </summary>
         public ucLog()
         {

@@ -8,7 +8,7 @@ namespace OSTWin
     public partial class ucStateLog : UserControl
     {
         /// <summary>
-        /// Only loads the XAML; nothing in this class fills lstLog.
+        /// Only loads the XAML; lstLog binds the client's Messages there.
         /// </summary>
         public ucStateLog()
         {
