@@ -262,17 +262,17 @@ namespace OpenSunTracker.RestClient
             var response = requestUrl.ExecuteReadRequest();
             var conf = response.ReadAllText();
 
-            // Config is replaced before the version check, so after a mismatch HasConfig is
-            // already true, but no message or change notification is raised.
-            Config = conf.ToTypeFromXmlString<Configuration>();
+            // Config is replaced only after the version check, so a mismatch keeps the previous one.
+            var config = conf.ToTypeFromXmlString<Configuration>();
 
             var assemblyVersion = Assembly.GetExecutingAssembly().GetName().Version;
            
-            if (assemblyVersion.Major != Config.Vers)
+            if (assemblyVersion.Major != config.Vers)
             {
-                throw new OSTException(string.Format("config-version incompatible, expected '{0}', real '{1}'", assemblyVersion.Major, Config.Vers));
+                throw new OSTException(string.Format("config-version incompatible, expected '{0}', real '{1}'", assemblyVersion.Major, config.Vers));
             }
 
+            Config = config;
             AddMessage("configuration updated");
             OnNotifyPropertyChanged("Config");
         }
