@@ -22,27 +22,31 @@ namespace OpenSunTracker.RestClient.Extensions
         public static List<LogEntry> ReadRss(this string uri)
         {
             var req = WebRequest.Create(uri);
-            var response = req.GetResponse();
+            using (var response = req.GetResponse())
+            {
+                if (response == null)
+                    return null;
 
-            if (response == null)
-                return null;
+                var set = new DataSet();
+                // DTDs are ignored and no resolver is set, so the feed cannot pull in external
+                // entities while it is parsed.
+                var settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore, XmlResolver = null };
+                using (var reader = XmlReader.Create(response.GetResponseStream(), settings))
+                {
+                    set.ReadXml(reader);
+                }
 
-            var set = new DataSet();
-            // DTDs are ignored and no resolver is set, so the feed cannot pull in external
-            // entities while it is parsed.
-            var settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore, XmlResolver = null };
-            set.ReadXml(XmlReader.Create(response.GetResponseStream(), settings));
+                // Throws when the feed has no item elements, because the DataSet then has no "item"
+                // table.
+                var returnListEntries = set.Tables["item"].AsEnumerable()
+                    .Select(row => new LogEntry
+                        {
+                            Title = row.Field<string>("title"),
+                            PublicationDate = row.Field<string>("pubDate"),
+                        }).ToList();
 
-            // Throws when the feed has no item elements, because the DataSet then has no "item"
-            // table.
-            var returnListEntries = set.Tables["item"].AsEnumerable()
-                .Select(row => new LogEntry
-                    {
-                        Title = row.Field<string>("title"),
-                        PublicationDate = row.Field<string>("pubDate"),
-                    }).ToList();
-
-            return returnListEntries;
+                return returnListEntries;
+            }
         }
         #endregion
 
@@ -62,9 +66,10 @@ namespace OpenSunTracker.RestClient.Extensions
             req.ContentType = "text/plain";
             // The length must be set before the request stream is opened.
             req.ContentLength = bytes.Length;
-            var outstream = req.GetRequestStream();
-            outstream.Write(bytes, 0, bytes.Length);
-            outstream.Close();
+            using (var outstream = req.GetRequestStream())
+            {
+                outstream.Write(bytes, 0, bytes.Length);
+            }
 
             return req.GetResponse();
         }
@@ -98,9 +103,10 @@ namespace OpenSunTracker.RestClient.Extensions
             var bytes2 = Encoding.UTF8.GetBytes(jsonString2);
             req.ContentType = "text/xml";
             req.ContentLength = bytes2.Length;
-            var os = req.GetRequestStream();
-            os.Write(bytes2, 0, bytes2.Length);
-            os.Close();
+            using (var os = req.GetRequestStream())
+            {
+                os.Write(bytes2, 0, bytes2.Length);
+            }
         }
 
         /// <summary>
@@ -155,9 +161,10 @@ namespace OpenSunTracker.RestClient.Extensions
             var bytes2 = Encoding.UTF8.GetBytes(jsonString2);
             req.ContentType = "text/xml";
             req.ContentLength = bytes2.Length;
-            var os = req.GetRequestStream();
-            os.Write(bytes2, 0, bytes2.Length);
-            os.Close();
+            using (var os = req.GetRequestStream())
+            {
+                os.Write(bytes2, 0, bytes2.Length);
+            }
         }
         #endregion
     }

@@ -24,27 +24,32 @@ namespace OpenSunTracker.RestClient.Extensions
             var encoding = Encoding.GetEncoding("utf-8");
             var readStream = new StreamReader(stream, encoding);
             char[] read = new Char[256];
-
-            // Read 256 charcters at a time.    
-            int count = readStream.Read(read, 0, 256);
             var str = new StringBuilder();
 
-            // Read returns zero only at the end of the stream, so partial reads just go round the
-            // loop again.
-            while (count > 0)
+            try
             {
-                String resultstr = new String(read, 0, count);
-                str.Append(resultstr);
-                count = readStream.Read(read, 0, 256);
+                // Read 256 charcters at a time.    
+                int count = readStream.Read(read, 0, 256);
+
+                // Read returns zero only at the end of the stream, so partial reads just go round the
+                // loop again.
+                while (count > 0)
+                {
+                    String resultstr = new String(read, 0, count);
+                    str.Append(resultstr);
+                    count = readStream.Read(read, 0, 256);
+                }
+
+                System.Console.WriteLine("");
             }
+            finally
+            {
+                // Release the resources of stream object.
+                readStream.Close();
 
-            System.Console.WriteLine("");
-
-            // Release the resources of stream object.
-            readStream.Close();
-
-            // Release the resources of response object.
-            response.Close();
+                // Release the resources of response object.
+                response.Close();
+            }
 
             return str.ToString();
         }
