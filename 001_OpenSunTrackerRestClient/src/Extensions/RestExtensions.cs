@@ -14,7 +14,7 @@ namespace OpenSunTracker.RestClient.Extensions
     /// </summary>
     public static class RestExtensions
     {
-        #region PopulateRss
+        #region ReadRss
 
         /// <summary>
         /// Reads the log feed and maps each item to its title and publication date.
@@ -38,14 +38,12 @@ namespace OpenSunTracker.RestClient.Extensions
 
                 // Throws when the feed has no item elements, because the DataSet then has no "item"
                 // table.
-                var returnListEntries = set.Tables["item"].AsEnumerable()
+                return set.Tables["item"].AsEnumerable()
                     .Select(row => new LogEntry
                         {
                             Title = row.Field<string>("title"),
                             PublicationDate = row.Field<string>("pubDate"),
                         }).ToList();
-
-                return returnListEntries;
             }
         }
         #endregion
@@ -95,17 +93,15 @@ namespace OpenSunTracker.RestClient.Extensions
         /// </summary>
         public static void WriteContent2Request<T>(this T obj, WebRequest req)
         {
-            var type = typeof (T);
-            var ser = new DataContractSerializer(type);
+            var ser = new DataContractSerializer(typeof(T));
             var ms = new MemoryStream();
             ser.WriteObject(ms, obj);
-            var jsonString2 = Encoding.UTF8.GetString(ms.ToArray());
-            var bytes2 = Encoding.UTF8.GetBytes(jsonString2);
+            var bytes = ms.ToArray();
             req.ContentType = "text/xml";
-            req.ContentLength = bytes2.Length;
+            req.ContentLength = bytes.Length;
             using (var os = req.GetRequestStream())
             {
-                os.Write(bytes2, 0, bytes2.Length);
+                os.Write(bytes, 0, bytes.Length);
             }
         }
 
@@ -115,8 +111,7 @@ namespace OpenSunTracker.RestClient.Extensions
         /// </summary>
         public static T Try2ConvertResponse<T>(WebResponse response)
         {
-            var t = typeof(T);
-            var s = new DataContractSerializer(t);
+            var s = new DataContractSerializer(typeof(T));
             return (T)s.ReadObject(response.GetResponseStream());
         }
         #endregion
@@ -153,17 +148,15 @@ namespace OpenSunTracker.RestClient.Extensions
         /// </summary>
         public static void WriteContent2Request<T>(this WebRequest req, T obj)
         {
-            var type = typeof(T);
-            var ser = new DataContractSerializer(type);
+            var ser = new DataContractSerializer(typeof(T));
             var ms = new MemoryStream();
             ser.WriteObject(ms, obj);
-            var jsonString2 = Encoding.UTF8.GetString(ms.ToArray());
-            var bytes2 = Encoding.UTF8.GetBytes(jsonString2);
+            var bytes = ms.ToArray();
             req.ContentType = "text/xml";
-            req.ContentLength = bytes2.Length;
+            req.ContentLength = bytes.Length;
             using (var os = req.GetRequestStream())
             {
-                os.Write(bytes2, 0, bytes2.Length);
+                os.Write(bytes, 0, bytes.Length);
             }
         }
         #endregion

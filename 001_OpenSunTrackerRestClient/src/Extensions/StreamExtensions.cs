@@ -35,8 +35,7 @@ namespace OpenSunTracker.RestClient.Extensions
                 // loop again.
                 while (count > 0)
                 {
-                    String resultstr = new String(read, 0, count);
-                    str.Append(resultstr);
+                    str.Append(read, 0, count);
                     count = readStream.Read(read, 0, 256);
                 }
 

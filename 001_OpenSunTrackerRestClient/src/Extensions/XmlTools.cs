@@ -10,14 +10,14 @@ namespace OpenSunTracker.RestClient.Extensions
     /// </summary>
     public static class XmlTools
     {
-        public static string ToXmlString<T>(this T obh)
+        public static string ToXmlString<T>(this T obj)
         {
             TextWriter tw = new StringWriter();
 
             // Uses the runtime type, so a derived instance keeps its own members even when T is a
             // base type.
-            var s1 = new XmlSerializer(obh.GetType());
-            s1.Serialize(tw, obh);
+            var s = new XmlSerializer(obj.GetType());
+            s.Serialize(tw, obj);
 
             return tw.ToString();
         }
@@ -25,8 +25,7 @@ namespace OpenSunTracker.RestClient.Extensions
         public static IEnumerable<T> ToTypesFromXmlString<T>(this string xmlString)
         {
             var sr = new StringReader(xmlString);
-            var t = new List<T>();
-            var x = new XmlSerializer(t.GetType());
+            var x = new XmlSerializer(typeof(List<T>));
             // The root element must match what XmlSerializer writes for List of T, or
             // deserialization throws.
             return x.Deserialize(sr) as IList<T>;
@@ -35,8 +34,7 @@ namespace OpenSunTracker.RestClient.Extensions
 
         public static T ToTypeFromXmlString<T>(this string xmlString) where T : class
         {
-            var t = typeof(T);
-            var s = new XmlSerializer(t);
+            var s = new XmlSerializer(typeof(T));
             var sr = new StringReader(xmlString);
             // Gives null when the result is not a T.
             return s.Deserialize(sr) as T;
