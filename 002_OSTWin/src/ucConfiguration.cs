@@ -49,20 +49,19 @@ namespace OSTWin
         }
 
         /// <summary>
-        /// Runs on a Set button click, not on a selection change. The Tag format receives the
-        /// selected index, which is -1 when nothing is selected.
+        /// The Tag format receives the selected index, which is -1 when nothing is selected.
         /// </summary>
-        private void cmb_SelectionChanged(object sender, RoutedEventArgs e)
+        private void btnChangeConfigCombo_Click(object sender, RoutedEventArgs e)
         {
             try
             {
                 Button btn = sender as Button;
                 if (btn == null) { throw new Exception("no assiciated Combo-Button found"); }
                 
-                ComboBox x = this.FindName(btn.Tag.ToString()) as ComboBox;
-                if (x == null) { throw new Exception("no assiciated combo found"); }
+                ComboBox cmb = this.FindName(btn.Tag.ToString()) as ComboBox;
+                if (cmb == null) { throw new Exception("no assiciated combo found"); }
 
-                string value = string.Format(x.Tag.ToString(), x.SelectedIndex);
+                string value = string.Format(cmb.Tag.ToString(), cmb.SelectedIndex);
                 value = Client.Url + "/configuration/" + value;
 
                 var response = value.ExecuteReadRequest();
@@ -74,7 +73,7 @@ namespace OSTWin
             }
         }
 
-        private void chk_Changed(object sender, RoutedEventArgs e)
+        private void btnChangeConfigCheck_Click(object sender, RoutedEventArgs e)
         {
             try
             {
