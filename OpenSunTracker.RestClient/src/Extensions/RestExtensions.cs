@@ -143,21 +143,12 @@ namespace OpenSunTracker.RestClient.Extensions
         }
 
         /// <summary>
-        /// Same as the overload above with the arguments swapped, so either receiver form can be
-        /// used.
+        /// The overload that takes the object first, with the arguments swapped, so either receiver
+        /// form can be used.
         /// </summary>
         public static void WriteContent2Request<T>(this WebRequest req, T obj)
         {
-            var ser = new DataContractSerializer(typeof(T));
-            var ms = new MemoryStream();
-            ser.WriteObject(ms, obj);
-            var bytes = ms.ToArray();
-            req.ContentType = "text/xml";
-            req.ContentLength = bytes.Length;
-            using (var os = req.GetRequestStream())
-            {
-                os.Write(bytes, 0, bytes.Length);
-            }
+            obj.WriteContent2Request(req);
         }
         #endregion
     }
